@@ -20,7 +20,7 @@ namespace Zentelix.WindowsApplication {
         /// </summary>
         public static void DoEnabled(Action<Control> myAction, params Control[] c) {
             // The Enabled filter is applied once, before any action runs.
-            foreach(Control s in c.Where(e => e.Enabled))
+            foreach(Control s in c.Where(e => e.Enabled).ToArray())
                 Do(myAction, s);
         }
         /// <summary>

@@ -40,9 +40,8 @@ namespace Zentelix.WindowsApplication {
         /// Checked に引数と同じ文字列が含まれている場合，True(bool 型)を返す
         /// </summary>
         public bool IsChecked(params string[] str) { 
-            // Checked is re-evaluated for every argument, so with nothing checked the warning box
-            // can appear once per string.
-            return str.Any(s => s == Checked); 
+            string c = Checked;
+            return str.Any(s => s == c); 
         }
     }
 }
