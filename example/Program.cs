@@ -29,6 +29,7 @@ namespace Zentelix.WindowsApplication.Example {
                 string ms = wait.Checked;
                 int n;
                 if (ms == null || !count.ToInt(out n, x => x > 0, "1 以上の整数を入力してください。")) return;
+                int pause = int.Parse(ms);
                 CommonProc.Disable(group, count, start);
                 MyBackgroundThread worker = null;
                 var bar = new MyProgressBar(n, () => worker.CancelAsync());
@@ -36,7 +37,7 @@ namespace Zentelix.WindowsApplication.Example {
                     w => {
                         for (int i = 1; i <= n; i++) {
                             if (worker.CancellationPending) { w.Cancel = true; return; }
-                            Thread.Sleep(int.Parse(ms));
+                            Thread.Sleep(pause);
                             worker.ReportProgress(i);
                         }
                         w.Result = n;
