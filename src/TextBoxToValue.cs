@@ -16,7 +16,7 @@ namespace Zentelix.WindowsApplication {
             // TryParse uses the current culture, so decimal and group separators follow the user's
             // locale.
             if (!int.TryParse(tBox.Text, out x))
-                return ErrorMessage(tBox, "不正な文字列です。");
+                return ErrorMessage(tBox);
             // A null Condition accepts any value that parses.
             if (Condition == null || Condition(x)) return true;
             // A failed Condition shows str, which is empty by default, so the message box can be
@@ -30,7 +30,7 @@ namespace Zentelix.WindowsApplication {
         public static bool ToFloat(this TextBox tBox, out float x,
                                    Func<float, bool> Condition = null, string str = "") {
             if (!float.TryParse(tBox.Text, out x))
-                return ErrorMessage(tBox, "不正な文字列です。");
+                return ErrorMessage(tBox);
             if (Condition == null || Condition(x)) return true;
             return ErrorMessage(tBox, str);
         }
@@ -41,7 +41,7 @@ namespace Zentelix.WindowsApplication {
         public static bool ToDouble(this TextBox tBox, out double x,
                                     Func<double, bool> Condition = null, string str = "") {
             if (!double.TryParse(tBox.Text, out x))
-                return ErrorMessage(tBox, "不正な文字列です。");
+                return ErrorMessage(tBox);
             if (Condition == null || Condition(x)) return true;
             return ErrorMessage(tBox, str);
         }
@@ -57,10 +57,10 @@ namespace Zentelix.WindowsApplication {
             // "1.5,-2" gives 1.5 - 2i.
             string[] s = tBox.Text.Split(',');
             // More than one comma is rejected. Decimal commas therefore cannot be used here.
-            if (s.Length > 2) return ErrorMessage(tBox, "不正な文字列です。");
+            if (s.Length > 2) return ErrorMessage(tBox);
             var d = new double[] { 0, 0 };
             for (int i = 0; i < s.Length; i++)
-                if (!double.TryParse(s[i], out d[i])) return ErrorMessage(tBox, "不正な文字列です。");
+                if (!double.TryParse(s[i], out d[i])) return ErrorMessage(tBox);
             x = new Complex(d[0], d[1]);
             if (Condition == null || Condition(x)) return true;
             return ErrorMessage(tBox, str);
